@@ -20,9 +20,11 @@ namespace DriveLtrRemover
             string blockedVolumes = "";
 
             //If C: or HP_RECOVERY exist
-            if (objSearcher.Get().Count > 0)
+            using (objSearcher)
+            using (ManagementObjectCollection volumes = objSearcher.Get())
+            if (volumes.Count > 0)
             {
-                foreach (ManagementObject wmi_HD in objSearcher.Get())
+                foreach (ManagementObject wmi_HD in volumes)
                 {
                     // Only later entries get a '$' prefix, so splitting later gives exactly one
                     // element per volume; '$' must never occur inside a DeviceID.

@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 
 namespace System.Management
 {
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         string query;
 
@@ -16,6 +16,8 @@ namespace System.Management
         {
             this.query = query;
         }
+
+        public void Dispose() { }
 
         public ManagementObjectCollection Get()
         {
@@ -30,9 +32,11 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection : List<ManagementObject>
+    public class ManagementObjectCollection : List<ManagementObject>, IDisposable
     {
         public ManagementObjectCollection(IEnumerable<ManagementObject> rows) : base(rows) { }
+
+        public void Dispose() { }
     }
 
     public class ManagementObject : Dictionary<string, object>
